@@ -82,21 +82,23 @@ namespace qgthreeNet
 
         private void LoadItBase(object sender, EventArgs e)
         {
-            PublicVariant.TopicNum = (int)numTopic.Value;
-            PublicVariant.ds = new DataSet();
             ItBase itBase = new ItBase();
-            itBase.GetItBaseAll();
-            getTopic = itBase.GetItBaseTableValue;
-            ShowTopic(0);
+            LoadTopics(itBase.GetItBaseAll, itBase.GetItBaseTableValue);
         }
 
         private void LoadProgram(object sender, EventArgs e)
         {
+            ProgramExam programExam = new ProgramExam();
+            LoadTopics(programExam.GetProgramAll, programExam.GetProgramTableValue);
+        }
+
+        // GetItBaseAll 追加到已有的表，GetProgramAll 保留已有的表，所以每次加载前换一个新的 DataSet
+        private void LoadTopics(Action getAll, Func<int, TopicInfo> getTopicValue)
+        {
             PublicVariant.TopicNum = (int)numTopic.Value;
             PublicVariant.ds = new DataSet();
-            ProgramExam programExam = new ProgramExam();
-            programExam.GetProgramAll();
-            getTopic = programExam.GetProgramTableValue;
+            getAll();
+            getTopic = getTopicValue;
             ShowTopic(0);
         }
 
