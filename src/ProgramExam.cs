@@ -22,6 +22,7 @@ namespace qgthreeNet
                 odda.Fill(PublicVariant.ds, "softwareBaseAll");
                 Decipher.StartFourDecipherDb(PublicVariant.ds.Tables["softwareBaseAll"]);
             }
+            PublicVariant.conn.Close();
         }
         public TopicInfo GetProgramTableValue(int index)
         {
