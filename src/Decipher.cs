@@ -170,7 +170,7 @@ namespace qgthreeNet
         /// </summary>
         /// <param name="dt">DataTable形式的数组</param>
         /// <param name="strWhere">查询条件</param>
-        public DataTable SreeenDataTable(DataTable dt, string strWhere)
+        public DataTable ScreenDataTable(DataTable dt, string strWhere)
         {
             if (dt.Rows.Count == 0)
             {

@@ -75,17 +75,17 @@ namespace qgthreeNet
         }
 
         [Fact]
-        public void SreeenDataTableKeepsRowsThatMeetTheCondition()
+        public void ScreenDataTableKeepsRowsThatMeetTheCondition()
         {
             DataTable dt = new DataTable();
             dt.Columns.Add("th", typeof(int));
             dt.Rows.Add(1);
             dt.Rows.Add(2);
             dt.Rows.Add(1);
-            Assert.Equal(2, new Decipher().SreeenDataTable(dt, "th = 1").Rows.Count);
+            Assert.Equal(2, new Decipher().ScreenDataTable(dt, "th = 1").Rows.Count);
 
             DataTable empty = dt.Clone();
-            Assert.Same(empty, new Decipher().SreeenDataTable(empty, "th = 1"));
+            Assert.Same(empty, new Decipher().ScreenDataTable(empty, "th = 1"));
         }
 
         [Fact]
