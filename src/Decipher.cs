@@ -118,23 +118,18 @@ namespace qgthreeNet
         public static String getDecipherDb(String str, int num)
         {
             str = str.Substring(30);
-            int i;
             int len = str.Length;
-            String st;
-            st = "";
+            String st = "";
 
-            for (i = 0; i < len; i++)
+            for (int i = 0; i < len; i++)
             {
-                int ss = Asc(str.Substring(i, 1));           
-                st += Chr(ss + num);
+                st += Chr(Asc(str.Substring(i, 1)) + num);
             }
             return st;
         }
         public static String getDecipherPictureDb(String str)
         {
-            str = str.Substring(30);
-           
-            return str;            
+            return str.Substring(30);
         }
         
         private static Int32 Asc(String character)
@@ -142,8 +137,7 @@ namespace qgthreeNet
             if (character.Length == 1)
             {
                 System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
-                int intAsciiCode = (int)asciiEncoding.GetBytes(character)[0];
-                return (intAsciiCode);
+                return asciiEncoding.GetBytes(character)[0];
             }
             else
             {
@@ -157,8 +151,7 @@ namespace qgthreeNet
             {
                 System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
                 byte[] byteArray = new byte[] { (byte)asciiCode };
-                String strCharacter = asciiEncoding.GetString(byteArray);
-                return (strCharacter);
+                return asciiEncoding.GetString(byteArray);
             }
             else
             {
